@@ -1,0 +1,90 @@
+using System;
+using System.Net;
+using System.Net.Mail;
+
+namespace ralraDex
+{
+    /// <summary>
+    /// Summary description for EmailSender
+    /// </summary>
+    public class EmailSender : IDisposable
+    {
+         public EmailSender()
+        {
+            this.AttachmentPaths = new System.Collections.Generic.List<string>();
+        }
+
+        private string FromAddress { get; set; }
+        public string ToAddress { get; set; }
+        public string BCC { get; set; }
+        public string CC { get; set; }
+        public string Subject { get; set; }
+        public string Message { get; set; }
+        public string DisplayName { get; set; }
+        public System.Collections.Generic.List<string> AttachmentPaths { get; set; }
+
+        public bool SendInstantMail()
+        {
+            
+            try
+            {
+                SmtpClient client = new SmtpClient();
+               
+
+                if (SetMailSettings(client))
+                {
+                    FromAddress = DisplayName;
+                    MailMessage message = new MailMessage(FromAddress, ToAddress);
+                    message.Subject = Subject;
+                    message.IsBodyHtml = true;
+                    message.Body = Message;
+                    if (!string.IsNullOrEmpty(CC))
+                    {
+                        message.CC.Add(CC);
+                    }
+
+                    client.Send(message);
+                    return true;
+                }
+                return false;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+
+        }
+
+        private bool SetMailSettings(SmtpClient client)
+        {
+            try
+            {
+                using (DAL.DBConnMgr db = new DAL.DBConnMgr(DAL.ConnectingDBType.Default))
+                {
+                    db.CreateQuery("SELECT TOP 1 * FROM SysMailSettings WHERE Active=1", DAL.CmdType.Text);
+                    using (System.Data.DataTable dt = db.ExecuteDataTable())
+                    {
+                        if (dt != null && dt.Rows.Count > 0)
+                        {
+                            client.Credentials = new NetworkCredential(dt.Rows[0]["UserId"].ToString(), db.Decryption(dt.Rows[0]["Password"].ToString()).ToString());
+                            client.Host = dt.Rows[0]["SMTPServer"].ToString();
+                            client.Port = int.Parse(dt.Rows[0]["SMTPPort"].ToString());
+                            client.EnableSsl = Convert.ToBoolean(dt.Rows[0]["IsEnableSSL"]);
+                            client.DeliveryMethod = SmtpDeliveryMethod.Network;
+                            return true;
+                        }
+                        return false;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                
+                throw ex; 
+            }
+        }
+        public void Dispose()
+        {
+        }
+    }
+}
