@@ -61,7 +61,7 @@ namespace ralraDex
             {
                 using (DAL.DBConnMgr db = new DAL.DBConnMgr(DAL.ConnectingDBType.Default))
                 {
-                    db.CreateQuery("SELECT TOP 1 * FROM SysMailSettings WHERE Active=1", DAL.CmdType.Text);
+                    db.CreateQuery("SELECT * FROM SysMailSettings WHERE Active=1 LIMIT 1", DAL.CmdType.Text);
                     using (System.Data.DataTable dt = db.ExecuteDataTable())
                     {
                         if (dt != null && dt.Rows.Count > 0)
