@@ -223,8 +223,8 @@ namespace ralraDex
                 {
                     string url = bal.GetSMSLink();
 
-                    url = url.Replace("<MESSAGE>",String.Format("Please note your OTP: {0}", objRequest.UserCode));
-                    url = url.Replace("<MOBILENO>", "973" + objRequest.MobNo);
+                    url = url.Replace("<MESSAGE>",Uri.EscapeDataString(String.Format("Please note your OTP: {0}", objRequest.UserCode)));
+                    url = url.Replace("<MOBILENO>", Uri.EscapeDataString("973" + objRequest.MobNo));
 
                     using (System.Net.WebClient wc = new System.Net.WebClient())
                     {
