@@ -11,7 +11,7 @@ if ! dpkg -s $PKGS >/dev/null 2>&1; then
 fi
 $SUDO mysqladmin ping >/dev/null 2>&1 || $SUDO service mariadb start
 if ! pgrep -f "aiosmtpd -n -l 127.0.0.1:2525" >/dev/null; then
-    nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 >/tmp/aiosmtpd.log 2>&1 &
+    nohup /usr/bin/python3 -u -m aiosmtpd -n -l 127.0.0.1:2525 >/tmp/aiosmtpd.log 2>&1 &
 fi
 $SUDO mysql -e "DROP DATABASE IF EXISTS ralradex; CREATE DATABASE ralradex;
     CREATE USER IF NOT EXISTS 'ralradex'@'localhost' IDENTIFIED BY 'ralradex';

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using RalraDexEntities;
@@ -48,6 +50,19 @@ namespace ralraDex.Tests
         {
             BrilezaCLResponse obj = service.SendEmail(new BrilezaCLEmailRequest() { Name = "Ali", Email = "ali@example.com", ContactNo = "33334444", Message = "Hello" });
             Assert.True(obj.Isvalid, obj.ResponseMessage);
+
+            // The display name and attachments a caller sets reach the mail, sent from the mail account.
+            string subject = Guid.NewGuid().ToString();
+            string path = Path.Combine(Path.GetTempPath(), subject + ".txt");
+            File.WriteAllText(path, "Invoice");
+            using (EmailSender sender = new EmailSender() { ToAddress = "info@repairhub.example", Subject = subject, Message = "Hi", DisplayName = "RepairHub" })
+            {
+                sender.AttachmentPaths.Add(path);
+                Assert.True(sender.SendInstantMail());
+            }
+            string mail = File.ReadAllText("/tmp/aiosmtpd.log").Split(new[] { "MESSAGE FOLLOWS" }, StringSplitOptions.None).Last(m => m.Contains(subject));
+            Assert.Contains("From: \"RepairHub\" <app@repairhub.example>", mail);
+            Assert.Contains("name=" + subject + ".txt", mail);
         }
 
         [Fact]

@@ -33,8 +33,7 @@ namespace ralraDex
 
                 if (SetMailSettings(client))
                 {
-                    FromAddress = DisplayName;
-                    MailMessage message = new MailMessage(FromAddress, ToAddress);
+                    MailMessage message = new MailMessage(new MailAddress(FromAddress, DisplayName), new MailAddress(ToAddress));
                     message.Subject = Subject;
                     message.IsBodyHtml = true;
                     message.Body = Message;
@@ -42,8 +41,17 @@ namespace ralraDex
                     {
                         message.CC.Add(CC);
                     }
+                    if (!string.IsNullOrEmpty(BCC))
+                    {
+                        message.Bcc.Add(BCC);
+                    }
+                    foreach (string path in AttachmentPaths)
+                    {
+                        message.Attachments.Add(new Attachment(path));
+                    }
 
                     client.Send(message);
+                    message.Dispose();
                     return true;
                 }
                 return false;
@@ -66,6 +74,7 @@ namespace ralraDex
                     {
                         if (dt != null && dt.Rows.Count > 0)
                         {
+                            FromAddress = dt.Rows[0]["UserId"].ToString();
                             client.Credentials = new NetworkCredential(dt.Rows[0]["UserId"].ToString(), db.Decryption(dt.Rows[0]["Password"].ToString()).ToString());
                             client.Host = dt.Rows[0]["SMTPServer"].ToString();
                             client.Port = int.Parse(dt.Rows[0]["SMTPPort"].ToString());
