@@ -19,7 +19,7 @@ namespace DAL
 
     public class DBConnMgr : IDisposable
     {
-        private static readonly byte[] Key = Encoding.UTF8.GetBytes("RalraDex-Brileza-Key-2016-Mobile");
+        private static readonly byte[] Key = Encoding.UTF8.GetBytes(ConfigurationManager.AppSettings["EncryptionKey"]);
         private static readonly byte[] IV = Encoding.UTF8.GetBytes("Brileza-IV-2016!");
 
         private MySqlConnection conn;
