@@ -75,7 +75,7 @@ namespace ralraDex
                         if (dt != null && dt.Rows.Count > 0)
                         {
                             FromAddress = dt.Rows[0]["UserId"].ToString();
-                            client.Credentials = new NetworkCredential(dt.Rows[0]["UserId"].ToString(), db.Decryption(dt.Rows[0]["Password"].ToString()));
+                            client.Credentials = new NetworkCredential(FromAddress, db.Decryption(dt.Rows[0]["Password"].ToString()));
                             client.Host = dt.Rows[0]["SMTPServer"].ToString();
                             client.Port = int.Parse(dt.Rows[0]["SMTPPort"].ToString());
                             client.EnableSsl = Convert.ToBoolean(dt.Rows[0]["IsEnableSSL"]);
